@@ -1,0 +1,36 @@
+using SMath.Manager;
+using SMath.Math;
+using SMath.Math.Numeric;
+
+namespace DSPLibrary
+{
+	/// <summary>
+	/// Registered with the worksheet under this name; it takes one argument and never rewrites the
+	/// expression symbolically.
+	/// </summary>
+	public class dspl_bessel_i0 : IFunction
+	{
+		public static int[] Arguments = { 1 };
+
+		private Term _Info;
+
+		public virtual Term Info
+		{
+			get { return _Info; }
+			set { _Info = value; }
+		}
+
+		public dspl_bessel_i0(int childCount)
+		{
+			Info = new Term("dspl_bessel_i0", TermType.Function, childCount);
+		}
+
+		/// <summary>
+		/// Returning false leaves the expression for numeric evaluation.
+		/// </summary>
+		public virtual bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
+		{
+			return false;
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using SMath.Manager;
+using SMath.Math;
+using SMath.Math.Numeric;
+
+namespace DSPLibrary
+{
+	/// <summary>
+	/// Registered with two arguments; it never rewrites the expression symbolically.
+	/// </summary>
+	public class dspl_cheby1_ap_zp : IFunction
+	{
+		public static int[] Arguments = { 2 };
+
+		private Term _Info;
+
+		public virtual Term Info
+		{
+			get { return _Info; }
+			set { _Info = value; }
+		}
+
+		public dspl_cheby1_ap_zp(int childCount)
+		{
+			Info = new Term("dspl_cheby1_ap_zp", TermType.Function, childCount);
+		}
+
+		public virtual bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
+		{
+			return false;
+		}
+	}
+}

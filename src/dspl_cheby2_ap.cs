@@ -1,0 +1,59 @@
+using SMath.Manager;
+using SMath.Math;
+using SMath.Math.Numeric;
+using System;
+
+namespace DSPLibrary
+{
+	/// <summary>
+	/// Chebyshev type II analog prototype: takes a ripple parameter and an order, and returns the
+	/// coefficient vectors a and b.
+	/// </summary>
+	public class dspl_cheby2_ap : IFunction
+	{
+		public static int[] Arguments = { 2 };
+
+		private Term _Info;
+
+		public virtual Term Info
+		{
+			get { return _Info; }
+			set { _Info = value; }
+		}
+
+		public dspl_cheby2_ap(int childCount)
+		{
+			Info = new Term("dspl_cheby2_ap", TermType.Function, childCount);
+		}
+
+		public virtual bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
+		{
+			return false;
+		}
+
+		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
+		{
+			// The order is truncated toward zero before use.
+			var n = (int)args[1].obj.ToDouble();
+			// Order n gives n+1 coefficients, for example order 5 gives 6.
+			var N = n + 1;
+			// The cap keeps 8*N within 32 bits; larger counts request uint.MaxValue instead of
+			// wrapping.
+			var a = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
+			var b = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
+			var status = Module1.cheby2_ap(args[0].obj.ToDouble(), n, a, b);
+			if (status == 0)
+			{
+				var m = new TNumber[2, 1];
+				m[0, 0] = Module1.VecToMat(a, N);
+				m[1, 0] = Module1.VecToMat(b, N);
+				result = new TMatrix(m);
+			}
+			// Both buffers are freed before a failure is raised.
+			Module1.free(a);
+			Module1.free(b);
+			if (status != 0) throw new Exception(string.Format("error code: 0x{0:X8}", status));
+			return true;
+		}
+	}
+}

@@ -1,0 +1,54 @@
+using SMath.Manager;
+using SMath.Math;
+using SMath.Math.Numeric;
+using System;
+
+namespace DSPLibrary
+{
+	/// <summary>
+	/// Inverse complex DFT of one worksheet vector; the output length equals the input row count.
+	/// </summary>
+	public class dspl_cidft : IFunction
+	{
+		public static int[] Arguments = { 1 };
+
+		private Term _Info;
+
+		public virtual Term Info
+		{
+			get { return _Info; }
+			set { _Info = value; }
+		}
+
+		public dspl_cidft(int childCount)
+		{
+			Info = new Term("dspl_cidft", TermType.Function, childCount);
+		}
+
+		public virtual bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
+		{
+			return false;
+		}
+
+		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
+		{
+			var vec0 = (TMatrix)args[0];
+			// Only the rows are counted, so the input must be a column vector.
+			var n = vec0.unit.GetLength(0);
+			var Re = Module1.MatToComplexVecAlloc(vec0);
+			// Sixteen bytes per complex value; n above 268435455 would overflow and is pushed to
+			// uint.MaxValue.
+			var Im = (Complex*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
+			var status = Module1.idft_cmplx(Re, n, Im);
+			if (status == 0)
+			{
+				result = Module1.VecToMat(Im, n);
+			}
+			// The buffers are freed before a failure is raised.
+			Module1.free(Re);
+			Module1.free(Im);
+			if (status != 0) throw new Exception(string.Format("error code: 0x{0:X8}", status));
+			return true;
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using SMath.Manager;
+using SMath.Math;
+
+namespace DSPLibrary
+{
+	/// <summary>
+	/// Registers dspl_filter_freq_resp with five arguments. No numeric evaluation is defined in
+	/// this class.
+	/// </summary>
+	public class dspl_filter_freq_resp : IFunction
+	{
+		public virtual Term Info
+		{
+			get;
+
+			set;
+		}
+
+		public dspl_filter_freq_resp(int childCount)
+		{
+			this.Info = new Term("dspl_filter_freq_resp", TermType.Function, childCount);
+		}
+
+		public virtual bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
+		{
+			return false;
+		}
+
+		public static int[] Arguments = new int[]
+		{
+			5
+		};
+	}
+}

@@ -1,0 +1,33 @@
+using SMath.Manager;
+using SMath.Math;
+
+namespace DSPLibrary
+{
+	/// <summary>
+	/// Registers dspl_randinit with two arguments. No evaluation is defined in this class.
+	/// </summary>
+	public class dspl_randinit : IFunction
+	{
+		public virtual Term Info
+		{
+			get;
+
+			set;
+		}
+
+		public dspl_randinit(int childCount)
+		{
+			this.Info = new Term("dspl_randinit", TermType.Function, childCount);
+		}
+
+		public virtual bool TryEvaluateExpression(Entry value, Store context, ref Entry result)
+		{
+			return false;
+		}
+
+		public static int[] Arguments = new int[]
+		{
+			2
+		};
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using SMath.Math.Symbolic;
+using SMath.Manager;
+using SMath.Math.Numeric;
+
+namespace DSPLibrary {
+   /// <summary>
+   /// Summarize squares of a vector (1xN) or a matrix(MxN).
+   /// </summary>
+   /// <order>40</order>
+   /// <arguments>1</arguments>
+   /// <syntax>
+   /// sum_sqr(vector_or_matrix)
+   /// </syntax>
+   /// <remarks>
+   /// Sum_sqr can be applied to a single vector or a matrix.
+   /// </remarks>
+   public partial class dspl_sum_sqr : IFunction {
+      /// <summary>Return best suitable arguments.</summary>
+      public static int[] Arguments = new int[] { 1 };
+
+      /// <summary>
+      /// Null until the constructor assigns it through Info.
+      /// </summary>
+      Term _info = null;
+      /// <summary>Information about this class (IPiece interface).</summary>
+      public virtual Term Info {
+         get { return _info; }
+         set { _info = value; }
+      }
+
+      /// <summary>Constructor</summary>
+      public dspl_sum_sqr(int childCount) {
+         // childCount becomes this term's argument count. Arguments lists one as the only count
+         // accepted.
+         Info = new Term("dspl_sum_sqr", TermType.Function, childCount);
+      }
+      [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+      public virtual bool TryEvaluateExpression(SMath.Manager.Entry value, SMath.Math.Store context, ref SMath.Manager.Entry result) {
+         // Always declines, so result keeps the value passed in for every input.
+         return false;
+      }
+   } // end dspl_sum_sqr
+
+}
