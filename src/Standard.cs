@@ -41,6 +41,21 @@ namespace DSPLibrary {
          // No expression is evaluated here, so result is left as it was passed in.
          return false;
       }
+
+      /// <summary>Name, description and arguments shown by the host.</summary>
+      public virtual TermInfo GetTermInfo(string lang) {
+         return new TermInfo(Info.Text, TermType.Function, "dspl_sum(x): the sum of all elements of vector or matrix x",
+            ArgumentConverter.Convert(ArgumentSections.Matrix));
+      }
+
+      /// <summary>The sum of every element, as one number.</summary>
+      public virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result) {
+         double sum = 0;
+         foreach (TNumber item in ((TMatrix)args[0]).unit)
+            sum += item.obj.ToDouble();
+         result = new TNumber(sum);
+         return true;
+      }
    } // end dspl_sum
 
 }

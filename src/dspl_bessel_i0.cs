@@ -32,5 +32,11 @@ namespace DSPLibrary
 		{
 			return false;
 		}
+
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_bessel_i0(x): the modified Bessel function I0 of each element of x",
+				ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
 	}
 }

@@ -31,6 +31,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_butter_ap(rp, ord): [b; a], Butterworth analog lowpass of order ord, rp dB down at w = 1",
+				ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
+
 		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
 		{
 			// The order is truncated toward zero, so 3.7 becomes 3.

@@ -28,5 +28,11 @@ namespace DSPLibrary
 		{
 			return false;
 		}
+
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_butter_ap_zp(rp, ord): [z; p], zeros and poles of the Butterworth analog lowpass of order ord, rp dB down at w = 1",
+				ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
 	}
 }

@@ -30,6 +30,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_cdft(x): DFT of complex vector x",
+				ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
+
 		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
 		{
 			var vec0 = (TMatrix)args[0];
@@ -39,7 +45,7 @@ namespace DSPLibrary
 			var Re = Module1.MatToComplexVecAlloc(vec0);
 			// Each complex value takes two doubles, so 16*n bytes; n above 268435455 would
 			// overflow and is pushed to uint.MaxValue.
-			var Im = (Complex*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
+			var Im = (complex_t*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
 			var status = Module1.dft_cmplx(Re, n, Im);
 			if (status == 0)
 			{

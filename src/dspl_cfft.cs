@@ -28,5 +28,11 @@ namespace DSPLibrary
 		{
 			return false;
 		}
+
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_cfft(x): fast DFT of complex vector x of any length",
+				ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
 	}
 }

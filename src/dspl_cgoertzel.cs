@@ -28,5 +28,11 @@ namespace DSPLibrary
 		{
 			return false;
 		}
+
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_cgoertzel(x, ind): DFT of complex vector x at the bins of vector ind, by Goertzel's recursion",
+				ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
 	}
 }

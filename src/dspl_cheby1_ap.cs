@@ -27,6 +27,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_cheby1_ap(rp, ord): [b; a], Chebyshev type I analog lowpass of order ord with passband ripple rp dB",
+				ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
+
 		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
 		{
 			// The order is truncated toward zero before use.

@@ -28,5 +28,11 @@ namespace DSPLibrary
 		{
 			return false;
 		}
+
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_cheby1_ap_zp(rp, ord): [z; p], zeros and poles of the Chebyshev type I analog lowpass of order ord with passband ripple rp dB",
+				ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
 	}
 }

@@ -31,6 +31,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_cheby2_ap(rs, ord): [b; a], Chebyshev type II analog lowpass of order ord, stopband rs dB down from w = 1",
+				ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
+
 		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
 		{
 			// The order is truncated toward zero before use.

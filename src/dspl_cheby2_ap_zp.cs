@@ -28,5 +28,11 @@ namespace DSPLibrary
 		{
 			return false;
 		}
+
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_cheby2_ap_zp(rs, ord): [z; p], zeros and poles of the Chebyshev type II analog lowpass of order ord, stopband rs dB down from w = 1",
+				ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
 	}
 }

@@ -30,6 +30,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_concat(a, b): the complex values of vector a, then those of vector b",
+				ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
+
 		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
 		{
 			var vec0 = (TMatrix)args[0];
@@ -42,7 +48,7 @@ namespace DSPLibrary
 			var vec1Ptr = Module1.MatToComplexVecAlloc(vec1);
 			// The output holds 16 bytes per value; a sum above 268435455 requests uint.MaxValue
 			// instead of wrapping.
-			var valuePtr = (Complex*)Module1.malloc((uint)valueCount <= 268435455u ? (uint)(sizeof(double) * (valueCount * 2)) : uint.MaxValue);
+			var valuePtr = (complex_t*)Module1.malloc((uint)valueCount <= 268435455u ? (uint)(sizeof(double) * (valueCount * 2)) : uint.MaxValue);
 			// The native routine takes byte sizes rather than element counts, 16 bytes per complex
 			// value.
 			var status = Module1.concat(

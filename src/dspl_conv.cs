@@ -30,6 +30,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_conv(a, b): full linear convolution of complex vectors a and b",
+				ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
+
 		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
 		{
 			var vec0 = (TMatrix)args[0];
@@ -41,7 +47,7 @@ namespace DSPLibrary
 			var vec0Ptr = Module1.MatToComplexVecAlloc(vec0);
 			var vec1Ptr = Module1.MatToComplexVecAlloc(vec1);
 			// The cap keeps 16*valueCount within 32 bits; larger counts request uint.MaxValue.
-			var valuePtr = (Complex*)Module1.malloc((uint)valueCount <= 268435455u ? (uint)(sizeof(double) * (valueCount * 2)) : uint.MaxValue);
+			var valuePtr = (complex_t*)Module1.malloc((uint)valueCount <= 268435455u ? (uint)(sizeof(double) * (valueCount * 2)) : uint.MaxValue);
 			var status = Module1.conv_cmplx(
 				vec0Ptr, vec0Count,
 				vec1Ptr, vec1Count,

@@ -30,6 +30,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_dft(x): DFT of real vector x",
+				ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
+
 		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
 		{
 			var vec0 = (TMatrix)args[0];
@@ -38,7 +44,7 @@ namespace DSPLibrary
 			var Re = Module1.MatToDoubleVecAlloc(vec0);
 			// Sixteen bytes per output value; n above 268435455 requests uint.MaxValue instead of
 			// wrapping.
-			var Im = (Complex*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
+			var Im = (complex_t*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
 			var status = Module1.dft(Re, n, Im);
 			if (status == 0)
 			{

@@ -26,6 +26,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_fft(x): fast DFT of real vector x of any length",
+				ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
+
 		public static int[] Arguments = new int[]
 		{
 			1

@@ -25,6 +25,17 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			if (Info.ArgsCount == 2)
+			{
+				return new TermInfo(Info.Text, TermType.Function, "dspl_fft_mag(x, fs): [mag; freq], the DFT magnitude of real vector x sampled at rate fs",
+					ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+			}
+			return new TermInfo(Info.Text, TermType.Function, "dspl_fft_mag(x, fs, flag): [mag; freq], the DFT magnitude of real vector x sampled at rate fs; flag 2 log magnitude, 8 zero frequency in the middle",
+				ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
+
 		public static int[] Arguments = new int[]
 		{
 			2,

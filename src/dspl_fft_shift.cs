@@ -27,6 +27,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_fft_shift(x): real vector x with zero frequency moved to the middle",
+				ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
+
 		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
 		{
 			TMatrix inputMatrix = (TMatrix)args[0];

@@ -26,6 +26,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_filter_freq_resp(b, a, ord, w, flag): [mag; phi; tau] of the filter b, a of order ord at frequencies w; flag 1 analog, 2 log magnitude, 4 unwrapped phase",
+				ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
+
 		public static int[] Arguments = new int[]
 		{
 			5

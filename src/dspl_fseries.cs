@@ -25,6 +25,17 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			if (Info.ArgsCount == 2)
+			{
+				return new TermInfo(Info.Text, TermType.Function, "dspl_fseries(ws, t): the signal at times t rebuilt from the [w; S] of dspl_fcoeff",
+					ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.Matrix));
+			}
+			return new TermInfo(Info.Text, TermType.Function, "dspl_fseries(w, s, t): the signal at times t rebuilt from frequencies w and coefficients s",
+				ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
+
 		public static int[] Arguments = new int[]
 		{
 			2,

@@ -25,6 +25,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_goertzel(x, ind): DFT of real vector x at the bins of vector ind, by Goertzel's recursion",
+				ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.Matrix));
+		}
+
 		public static int[] Arguments = new int[]
 		{
 			2

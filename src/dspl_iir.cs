@@ -25,6 +25,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_iir(rp, rs, ord, w0, w1, type): [b; a], digital IIR filter of order ord, ripple rp dB, stopband rs dB, band edges w0 and w1 (1 is half the sampling rate), type a band or an approximation",
+				ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
+
 		public static int[] Arguments = new int[]
 		{
 			6

@@ -25,6 +25,12 @@ namespace DSPLibrary
 			return false;
 		}
 
+		public virtual TermInfo GetTermInfo(string lang)
+		{
+			return new TermInfo(Info.Text, TermType.Function, "dspl_randb(n): n random values, each 0 or 1",
+				ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
+
 		public static int[] Arguments = new int[]
 		{
 			1

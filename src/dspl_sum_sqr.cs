@@ -40,6 +40,12 @@ namespace DSPLibrary {
          // Always declines, so result keeps the value passed in for every input.
          return false;
       }
+
+      /// <summary>Name, description and arguments shown by the host.</summary>
+      public virtual TermInfo GetTermInfo(string lang) {
+         return new TermInfo(Info.Text, TermType.Function, "dspl_sum_sqr(x): the sum of the squares of all elements of vector or matrix x",
+            ArgumentConverter.Convert(ArgumentSections.Matrix));
+      }
    } // end dspl_sum_sqr
 
 }

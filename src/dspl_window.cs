@@ -63,6 +63,15 @@ namespace DSPLibrary {
          // Returns false for every input, so result keeps the value passed in.
          return false;
       }
+
+      /// <summary>Name, description and arguments shown by the host.</summary>
+      public virtual TermInfo GetTermInfo(string lang) {
+         if (Info.ArgsCount == 2)
+            return new TermInfo(Info.Text, TermType.Function, "dspl_window(x, N): a Blackman window of length N applied to matrix or scalar x",
+               ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+         return new TermInfo(Info.Text, TermType.Function, "dspl_window(x, N, name): a window of length N and shape name applied to matrix or scalar x",
+            ArgumentConverter.Convert(ArgumentSections.Matrix), ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.Text));
+      }
    } // end dspl_window
 
 }
