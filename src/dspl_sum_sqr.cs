@@ -46,6 +46,15 @@ namespace DSPLibrary {
          return new TermInfo(Info.Text, TermType.Function, "dspl_sum_sqr(x): the sum of the squares of all elements of vector or matrix x",
             ArgumentConverter.Convert(ArgumentSections.Matrix));
       }
+
+      /// <summary>The sum of the squares of every element, as one number.</summary>
+      public virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result) {
+         double sum = 0;
+         foreach (TNumber item in ((TMatrix)args[0]).unit)
+            sum += item.obj.ToDouble() * item.obj.ToDouble();
+         result = new TNumber(sum);
+         return true;
+      }
    } // end dspl_sum_sqr
 
 }

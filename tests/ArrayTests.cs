@@ -1,6 +1,7 @@
 using System.Linq;
 using SMath.Manager;
 using SMath.Math.Numeric;
+using SMath.Math.Symbolic;
 using Xunit;
 using static Host;
 
@@ -83,5 +84,21 @@ public class ArrayTests
 	{
 		var unit = new TNumber[2, 2] { { new TNumber(1), new TNumber(2) }, { new TNumber(3), new TNumber(4) } };
 		Assert.Equal(10.0, Eval("dspl_sum", new TMatrix(unit)).obj.ToDouble());
+	}
+
+	[Fact]
+	public void SumSqr()
+	{
+		Assert.Equal(14.0, Eval("dspl_sum_sqr", Col(1, 2, 3)).obj.ToDouble());
+	}
+
+	[Fact]
+	public void Window()
+	{
+		Near(new[] { 0, 0.5, 1, 0.5, 0 }, Re(Eval("dspl_window", new TNumber(1), new TNumber(5), new TNumber(new TString("hann")))));
+		Near(new[] { 0, 0.34, 1, 0.34, 0 }, Re(Eval("dspl_window", new TNumber(1), new TNumber(5))));
+		Near(new[] { 0.0, 4, 0 }, Re(Eval("dspl_window", Col(2, 4, 6, 8), new TNumber(3), new TNumber(new TString("hann")))));
+		Assert.Equal("error code: 0x23092025", Error("dspl_window", new TNumber(1), new TNumber(5), new TNumber(new TString("hat"))));
+		Assert.Equal("error code: 0x19092605", Error("dspl_window", Col(1, 2), new TNumber(3), new TNumber(new TString("hann"))));
 	}
 }
