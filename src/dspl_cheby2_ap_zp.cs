@@ -1,6 +1,7 @@
 using SMath.Manager;
 using SMath.Math;
 using SMath.Math.Numeric;
+using System;
 
 namespace DSPLibrary
 {
@@ -33,6 +34,26 @@ namespace DSPLibrary
 		{
 			return new TermInfo(Info.Text, TermType.Function, "dspl_cheby2_ap_zp(rs, ord): [z; p], zeros and poles of the Chebyshev type II analog lowpass of order ord, stopband rs dB down from w = 1",
 				ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
+
+		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
+		{
+			var n = (int)args[1].obj.ToDouble();
+			var z = (complex_t*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
+			var p = (complex_t*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
+			int nz, np;
+			var status = Module1.cheby2_ap_zp(args[0].obj.ToDouble(), n, z, &nz, p, &np);
+			if (status == 0)
+			{
+				var m = new TNumber[2, 1];
+				m[0, 0] = Module1.VecToMat(z, nz);
+				m[1, 0] = Module1.VecToMat(p, np);
+				result = new TMatrix(m);
+			}
+			Module1.free(z);
+			Module1.free(p);
+			if (status != 0) throw new Exception(string.Format("error code: 0x{0:X8}", status));
+			return true;
 		}
 	}
 }
