@@ -1,10 +1,12 @@
 using SMath.Manager;
 using SMath.Math;
+using SMath.Math.Numeric;
+using System;
 
 namespace DSPLibrary
 {
 	/// <summary>
-	/// Registers dspl_randn with three arguments. No evaluation is defined in this class.
+	/// Registers dspl_randn with three arguments.
 	/// </summary>
 	public class dspl_randn : IFunction
 	{
@@ -29,6 +31,20 @@ namespace DSPLibrary
 		{
 			return new TermInfo(Info.Text, TermType.Function, "dspl_randn(n, mu, sigma): n normal random numbers of mean mu and deviation sigma",
 				ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber), ArgumentConverter.Convert(ArgumentSections.RealNumber));
+		}
+
+		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
+		{
+			var n = (int)args[0].obj.ToDouble();
+			var x = (double*)Module1.malloc((uint)n <= 536870911u ? (uint)(sizeof(double) * n) : uint.MaxValue);
+			var status = Module1.randn(x, n, args[1].obj.ToDouble(), args[2].obj.ToDouble());
+			if (status == 0)
+			{
+				result = Module1.VecToMat(x, n);
+			}
+			Module1.free(x);
+			if (status != 0) throw new Exception(string.Format("error code: 0x{0:X8}", status));
+			return true;
 		}
 
 		public static int[] Arguments = new int[]
