@@ -45,7 +45,7 @@ namespace SMath.Manager
 		public Term Term { get; }
 	}
 
-	public enum ArgumentSections { RealNumber, ComplexNumber, Matrix, Text }
+	public enum ArgumentSections { RealNumber, Matrix, Text }
 
 	public class ArgumentInfo
 	{
