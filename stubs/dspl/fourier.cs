@@ -100,7 +100,7 @@ internal static unsafe partial class Module1
 	{
 		if (mag == null || freq == null)
 			return ERROR_PTR;
-		var X = new complex_t[Math.Max(n, 1)];
+		var X = new complex_t[n];
 		int res;
 		fixed (complex_t* y = X)
 			res = fft(x, n, y);
