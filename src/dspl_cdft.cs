@@ -42,18 +42,18 @@ namespace DSPLibrary
 			// The element count is the number of rows, so the input is expected as a column
 			// vector.
 			var n = vec0.unit.GetLength(0);
-			var Re = Module1.MatToComplexVecAlloc(vec0);
+			var x = Module1.MatToComplexVecAlloc(vec0);
 			// Each complex value takes two doubles, so 16*n bytes; n above 268435455 would
 			// overflow and is pushed to uint.MaxValue.
-			var Im = (complex_t*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
-			var status = Module1.dft_cmplx(Re, n, Im);
+			var y = (complex_t*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
+			var status = Module1.dft_cmplx(x, n, y);
 			if (status == 0)
 			{
-				result = Module1.VecToMat(Im, n);
+				result = Module1.VecToMat(y, n);
 			}
 			// The buffers are freed before a failure is raised.
-			Module1.free(Re);
-			Module1.free(Im);
+			Module1.free(x);
+			Module1.free(y);
 			if (status != 0) throw new Exception(string.Format("error code: 0x{0:X8}", status));
 			return true;
 		}

@@ -41,18 +41,18 @@ namespace DSPLibrary
 			var vec0 = (TMatrix)args[0];
 			var n = vec0.unit.GetLength(0);
 			// The input is passed as real doubles, while the output buffer holds complex values.
-			var Re = Module1.MatToDoubleVecAlloc(vec0);
+			var x = Module1.MatToDoubleVecAlloc(vec0);
 			// Sixteen bytes per output value; n above 268435455 requests uint.MaxValue instead of
 			// wrapping.
-			var Im = (complex_t*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
-			var status = Module1.dft(Re, n, Im);
+			var y = (complex_t*)Module1.malloc((uint)n <= 268435455u ? (uint)(sizeof(double) * (n * 2)) : uint.MaxValue);
+			var status = Module1.dft(x, n, y);
 			if (status == 0)
 			{
-				result = Module1.VecToMat(Im, n);
+				result = Module1.VecToMat(y, n);
 			}
 			// The buffers are freed before a failure is raised.
-			Module1.free(Re);
-			Module1.free(Im);
+			Module1.free(x);
+			Module1.free(y);
 			if (status != 0) throw new Exception(string.Format("error code: 0x{0:X8}", status));
 			return true;
 		}
