@@ -45,20 +45,20 @@ namespace DSPLibrary
 			var N = n + 1;
 			// Counts above 536870911 would overflow 8*N in 32 bits, so the size is pushed to
 			// uint.MaxValue instead of wrapping to a small buffer.
-			var a = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
 			var b = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
-			var status = Module1.butter_ap(args[0].obj.ToDouble(), n, a, b);
+			var a = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
+			var status = Module1.butter_ap(args[0].obj.ToDouble(), n, b, a);
 			if (status == 0)
 			{
 				var m = new TNumber[2, 1];
-				m[0, 0] = Module1.VecToMat(a, N);
-				m[1, 0] = Module1.VecToMat(b, N);
+				m[0, 0] = Module1.VecToMat(b, N);
+				m[1, 0] = Module1.VecToMat(a, N);
 				result = new TMatrix(m);
 			}
 			// Both buffers are freed before a failure is raised, so an error code does not leak
 			// them.
-			Module1.free(a);
 			Module1.free(b);
+			Module1.free(a);
 			if (status != 0) throw new Exception(string.Format("error code: 0x{0:X8}", status));
 			return true;
 		}

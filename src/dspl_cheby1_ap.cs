@@ -41,19 +41,19 @@ namespace DSPLibrary
 			var N = n + 1;
 			// The cap keeps 8*N within 32 bits; larger counts request uint.MaxValue instead of
 			// wrapping.
-			var a = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
 			var b = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
-			var status = Module1.cheby1_ap(args[0].obj.ToDouble(), n, a, b);
+			var a = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
+			var status = Module1.cheby1_ap(args[0].obj.ToDouble(), n, b, a);
 			if (status == 0)
 			{
 				var m = new TNumber[2, 1];
-				m[0, 0] = Module1.VecToMat(a, N);
-				m[1, 0] = Module1.VecToMat(b, N);
+				m[0, 0] = Module1.VecToMat(b, N);
+				m[1, 0] = Module1.VecToMat(a, N);
 				result = new TMatrix(m);
 			}
 			// Both buffers are freed before a failure is raised.
-			Module1.free(a);
 			Module1.free(b);
+			Module1.free(a);
 			if (status != 0) throw new Exception(string.Format("error code: 0x{0:X8}", status));
 			return true;
 		}
