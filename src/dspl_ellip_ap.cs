@@ -39,8 +39,8 @@ namespace DSPLibrary
 
 		public unsafe virtual bool NumericEvaluation(Term value, TNumber[] args, ref TNumber result)
 		{
-			var Wp = args[0].obj.ToDouble();
-			var Ws = args[1].obj.ToDouble();
+			var rp = args[0].obj.ToDouble();
+			var rs = args[1].obj.ToDouble();
 			// The order comes third and is truncated toward zero.
 			var n = (int)args[2].obj.ToDouble();
 			// Order n gives n+1 coefficients, for example order 3 gives 4.
@@ -49,7 +49,7 @@ namespace DSPLibrary
 			// wrapping.
 			var b = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
 			var a = (double*)Module1.malloc((uint)N <= 536870911u ? (uint)(sizeof(double) * N) : uint.MaxValue);
-			var status = Module1.ellip_ap(Wp, Ws, n, b, a);
+			var status = Module1.ellip_ap(rp, rs, n, b, a);
 			if (status == 0)
 			{
 				var m = new TNumber[2, 1];
