@@ -64,7 +64,7 @@ namespace DSPLibrary
 			uint coefficientBytes;
 			// Each complex_t takes two doubles, so 16 bytes per coefficient. For example, a count
 			// of 10 needs 160 bytes.
-			if ((uint)count <= 2147483647U && (uint)(count << 1) <= 536870911U)
+			if (count >= 0 && (uint)(count << 1) <= 536870911U)
 			{
 				coefficientBytes = (uint)(count << 1 << 3);
 			}

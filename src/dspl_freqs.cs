@@ -66,7 +66,7 @@ namespace DSPLibrary
 			uint responseBytes;
 			// Two doubles per complex point gives 16 bytes each. For example, 100 points need 1600
 			// bytes. Overflowing sizes become uint.MaxValue.
-			if ((uint)length <= 2147483647U && (uint)(length << 1) <= 536870911U)
+			if (length >= 0 && (uint)(length << 1) <= 536870911U)
 			{
 				responseBytes = (uint)(length << 1 << 3);
 			}

@@ -66,7 +66,7 @@ namespace DSPLibrary
 			uint responseBytes;
 			// Each complex point takes 16 bytes. For example, 64 points need 1024 bytes. Sizes
 			// that overflow become uint.MaxValue.
-			if ((uint)length <= 2147483647U && (uint)(length << 1) <= 536870911U)
+			if (length >= 0 && (uint)(length << 1) <= 536870911U)
 			{
 				responseBytes = (uint)(length << 1 << 3);
 			}
